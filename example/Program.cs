@@ -107,14 +107,21 @@ public static class Program
 		return scene;
 	}
 
-	// Presses, drags by (dx, dy) and releases the pointer, then waits for the book the hero throws.
+	// Presses the pointer at one screen point, drags it to another and releases it, a frame each.
+	public static void Drag(Vector3 from, Vector3 to)
+	{
+		Host.SetPointer(from.x, from.y, true);
+		Host.Frame(0.02f);
+		Host.SetPointer(to.x, to.y, true);
+		Host.Frame(0.02f);
+		Host.SetPointer(to.x, to.y, false);
+		Host.Frame(0.02f);
+	}
+
+	// Drags by (dx, dy), then waits for the book the hero throws.
 	public static Transform Throw(float dx, float dy)
 	{
-		Host.SetPointer(300, 200, true);
-		Host.Frame(0.02f);
-		Host.SetPointer(300 + dx, 200 + dy, true);
-		Host.Frame(0.02f);
-		Host.SetPointer(300 + dx, 200 + dy, false);
+		Drag(new Vector3(300, 200), new Vector3(300 + dx, 200 + dy));
 		Host.Run(1);
 		Transform thrown = null;
 		foreach (Transform t in PoolManager.Pools["PlayerPool"].transform) thrown = t;

@@ -29,6 +29,11 @@ public abstract class GameTest
 		return Program.Make<T>(null, name);
 	}
 
+	protected static Transform Make(string name)
+	{
+		return Program.Make(null, name).transform;
+	}
+
 	protected static T Find<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();

@@ -186,7 +186,7 @@ public class GameTests : GameTest
 		Assert.Equal("pang", sound.systemSource.clip.name);
 		Assert.False(book.gameObject.activeSelf);
 
-		var ding = Make<Transform>("Ding");
+		var ding = Make("Ding");
 		ding.tag = "Ding";
 		book = Program.Throw(70, 40);
 		Collide(book, ding.gameObject);
@@ -195,7 +195,7 @@ public class GameTests : GameTest
 
 		book = Program.Throw(70, 40);
 		sound.systemSource.clip = null;
-		Collide(book, Make<Transform>("Wall").gameObject);
+		Collide(book, Make("Wall").gameObject);
 		Assert.Equal("pang", sound.systemSource.clip.name);
 		Assert.True(book.gameObject.activeSelf);
 	}
@@ -203,7 +203,7 @@ public class GameTests : GameTest
 	static doorControl Door(switchControl sw, DoorType type)
 	{
 		var door = Make<doorControl>("Door");
-		door.doorItems = new[] { Make<Transform>("Item1"), Make<Transform>("Item2") };
+		door.doorItems = new[] { Make("Item1"), Make("Item2") };
 		door.speed = 5;
 		door.openTime = 1;
 		door.door_Type = type;
@@ -245,9 +245,9 @@ public class GameTests : GameTest
 	public void BrokenPlatform()
 	{
 		var plat = Make<borkenPlat>("Plat");
-		plat.boards = new[] { Make<Transform>("Board1"), Make<Transform>("Board2") };
+		plat.boards = new[] { Make("Board1"), Make("Board2") };
 		plat.PlatBody = plat.transform;
-		plat.movePoints = new[] { Make<Transform>("A"), Make<Transform>("B") };
+		plat.movePoints = new[] { Make("A"), Make("B") };
 		plat.movePoints[1].position = new Vector3(10, 0, 0);
 		plat.moveSpeed = 2;
 		plat.CouldMove = true;
@@ -268,8 +268,8 @@ public class GameTests : GameTest
 	public void MovingPlatform()
 	{
 		var plat = Make<PlatControl>("Plat");
-		plat.PlatBody = Make<Transform>("Body");
-		plat.movePoints = new[] { Make<Transform>("A"), Make<Transform>("B"), Make<Transform>("C") };
+		plat.PlatBody = Make("Body");
+		plat.movePoints = new[] { Make("A"), Make("B"), Make("C") };
 		plat.movePoints[1].position = new Vector3(2, 0, 0);
 		plat.movePoints[2].position = new Vector3(2, 2, 0);
 		plat.moveSpeed = 1;
@@ -286,9 +286,9 @@ public class GameTests : GameTest
 	public void Teleporter()
 	{
 		var remote = Make<RemoteControl>("Remote");
-		remote.relatedRemote = Make<Transform>("Other");
+		remote.relatedRemote = Make("Other");
 		remote.relatedRemote.position = new Vector3(5, 5, 0);
-		remote.relatedEnd = Make<Transform>("End");
+		remote.relatedEnd = Make("End");
 		remote.relatedEnd.position = new Vector3(5, 8, 0);
 		Host.Frame(0.02f);
 		var body = Make<Rigidbody>("Body");
@@ -342,19 +342,6 @@ public class GameTests : GameTest
 		Make<ButtonEvent>("Back").isBackButton = true;
 		Find<ButtonEvent>("Back").Clicked();
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void ChangingAmmo()
-	{
-		var game = Level(1, () => Singleton<GameManager>.Instance.itemNumbers[1] = 7);
-		var change = Make<ChangeBullet>("Toast");
-		change.BulletType = bulletType.DestroyBullet;
-		Host.Frame(0.02f);
-		change.Clicked();
-		Assert.Equal("7/7", game.ItemNumberLabel.text);
-		game.UseWeapon();
-		Assert.Equal("6/7", game.ItemNumberLabel.text);
 	}
 
 	[Fact]

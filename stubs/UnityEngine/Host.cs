@@ -61,7 +61,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds, float deltaTime = 0.02f)
 		{
-			for (float t = 0; t < seconds; t += deltaTime) Frame(deltaTime);
+			for (int i = (int)Math.Round(seconds / deltaTime); i > 0; i--) Frame(deltaTime);
 		}
 
 		public static void SetPointer(float x, float y, bool held)
