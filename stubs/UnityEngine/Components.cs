@@ -120,10 +120,7 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite;
-	}
+	public class SpriteRenderer : Renderer { }
 
 	public class AddComponentMenu : Attribute
 	{
