@@ -54,7 +54,6 @@ public static class Program
 		game.ItemNumberLabel = Make<UILabel>(root, "ItemNumberLabel");
 		game.itemNumbers = Enumerable.Repeat(5, 20).ToArray();
 		game.GameOverTween = Make<TweenPosition>(root, "GameOver");
-		game.GameOverTween.to = new Vector3(0, 0, 0);
 		game.GameOverTween.from = new Vector3(0, 2, 0);
 		game.gameSceneUI = Make<UIPanel>(root, "GameSceneUI");
 		game.winSprite = Make(root, "Win");
