@@ -120,6 +120,11 @@ public class D2DTests : GameTest
 		Collide2D(replace, enemy, new Vector2(5, 0), Vector2.zero);
 		Host.Frame(0.02f);
 		Assert.True(replace != null);
+		var slow = (D2D_ReplaceOnCollision)Object.Instantiate(replace);
+		Collide2D(slow, wall, new Vector2(1, 0), Vector2.zero);
+		Host.Frame(0.02f);
+		Assert.True(slow == null);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Boom"));
 		Collide2D(replace, wall, new Vector2(3, 0), new Vector2(1, 2));
 		Host.Frame(0.02f);
 		Assert.True(replace == null);
@@ -146,6 +151,7 @@ public class D2DTests : GameTest
 		spawner.Spawn = boom;
 		spawner.SpawnCooldown = 1;
 		Collide2D(spawner, wall, new Vector2(0.5f, 0), Vector2.zero);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Boom").Length);
 		Collide2D(spawner, wall, new Vector2(3, 0), Vector2.zero);
 		Collide2D(spawner, wall, new Vector2(3, 0), Vector2.zero);
 		Assert.Equal(4, GameObject.FindGameObjectsWithTag("Boom").Length);

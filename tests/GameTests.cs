@@ -116,6 +116,7 @@ public class GameTests : GameTest
 		var game = Level(6);
 		var enemy = GameObject.Find("Enemy");
 		enemy.transform.rotation = Quaternion.Euler(0, 0, 30);
+		game.star3Scale.from = Vector3.zero;
 		var book = Program.Throw(70, 40);
 		Collide(book, enemy);
 		Host.Frame(0.02f);
@@ -134,6 +135,9 @@ public class GameTests : GameTest
 		Assert.True(game.isGameOver && game.winSprite.activeSelf && game.NextButton.activeSelf);
 		Assert.False(game.loseSprite.activeSelf);
 		Assert.Equal("win", Singleton<SoundManager>.Instance.systemSource.clip.name);
+		Assert.True(game.star3Scale.transform.localScale.x < 0.1f);
+		Host.Run(1.1f);
+		Near(Vector3.one, game.star3Scale.transform.localScale);
 		Assert.True(MadLevelProfile.IsCompleted("Level 6"));
 		Assert.True(new[] { 1, 2, 3 }.All(i => MadLevelProfile.GetLevelBoolean("Level 6", "star_" + i)));
 	}
