@@ -123,7 +123,7 @@ public class DragToShot : Singleton<DragToShot>
                 norDir = (mouseWorldPosition2 - startPosition).normalized;
                 throwDir.x = norDir.x;
                 throwDir.y = norDir.y;
-                rigidbody.velocity = new Vector3(1.0f, 1.0f, 0) * Power;
+                rigidbody.velocity = new Vector3(throwDir.x, throwDir.y, 0) * Power;
             }
         }
 

@@ -13,7 +13,7 @@ public class PlatControl:MonoBehaviour
 
 	void Start()
 	{
-		if(movePoints.Length>0)
+		if(movePoints.Length>1)
 		{
 			nextPoint=movePoints[1];
 			nextNumber=1;

@@ -26,7 +26,7 @@ public class bookControl : MonoBehaviour
 		alivePadding+=Time.deltaTime;
 		if(alivePadding>=aliveTime)
 		{
-			alivePadding=-1;
+			Recycle();
 		}
 	}
 

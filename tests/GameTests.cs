@@ -67,6 +67,8 @@ public class GameTests : GameTest
 		Near(new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0) * 20 * 0.7f, book.rigidbody.velocity);
 		Assert.True(book.rigidbody.angularVelocity.z < 0);
 		Assert.Equal("throw", Singleton<SoundManager>.Instance.roleSource.clip.name);
+		Host.Run(8f);
+		Assert.False(book.gameObject.activeSelf);
 	}
 
 	[Theory]

@@ -173,7 +173,7 @@ public class TwoDTests : GameTest
 		Assert.Equal("4/5", game.ItemNumberLabel.text);
 		Near(throwPoint.position, shot.position);
 		Assert.Equal(270f, shot.rotation.eulerAngles.z, 3);
-		Near(new Vector3(3, 3, 0), shot.GetComponent<Rigidbody>().velocity);
+		Near(new Vector3(3, 0, 0), shot.GetComponent<Rigidbody>().velocity);
 
 		for (int i = 0; i < 4; i++) game.UseWeapon();
 		Assert.Null(Shoot(throwPoint.position, new Vector3(1, -2, -10), "Book2D"));
