@@ -116,14 +116,12 @@ public class D2D_DragToShoot : Singleton<D2D_DragToShoot>
 				if (Camera.main != null && down == true)
 				{
 					//触控位置 为目标点
-					var point = Input.mousePosition;
-					var thaPort = startMousePosition;
-					var plus = Camera.main.ScreenToWorldPoint(point);
+					var mouseWorldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					// The first 3 world units of drag give no power: distance 53 with scaleTime 2
 					// gives (53 - 3) * 0.01 * 2 = 1.0, a full gauge; under 3 it goes negative.
-					scale = (Vector3.Distance(plus, thaPort) - 3) * 0.01f * scaleTime;
+					scale = (Vector3.Distance(mouseWorldPosition, startMousePosition) - 3) * 0.01f * scaleTime;
 
-					var angle = D2D_Helper.Atan2(plus - thaPort) * Mathf.Rad2Deg;
+					var angle = D2D_Helper.Atan2(mouseWorldPosition - startMousePosition) * Mathf.Rad2Deg;
 					// The throw point is mapped to screen space through the main camera, then into
 					// the NGUI camera's world so the gauge sits over it.
 					pos = Camera.main.WorldToScreenPoint(startMousePosition);
@@ -145,23 +143,20 @@ public class D2D_DragToShoot : Singleton<D2D_DragToShoot>
 	{
 		if (Camera.main != null && Bullet != null)
 		{
-			var point = Input.mousePosition;
-			var thaPort = startMousePosition;
+			var mouseWorldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-			var plus = Camera.main.ScreenToWorldPoint(point);
-
-			var direction = (plus - thaPort);
+			var direction = (mouseWorldPosition - startMousePosition);
 
 			// 角度
 			var angle = D2D_Helper.Atan2(direction) * -Mathf.Rad2Deg + AngleOffset + Random.Range(-0.5f, 0.5f) * AngleRandomness;
 
-			var clone = D2D_Helper.CloneGameObject(Bullet, null, thaPort, Quaternion.Euler(0.0f, 0.0f, angle));
+			var clone = D2D_Helper.CloneGameObject(Bullet, null, startMousePosition, Quaternion.Euler(0.0f, 0.0f, angle));
 
 			var body = clone.GetComponent<Rigidbody2D>();
 
 			if (body != null)
 			{
-				norDir = (plus - thaPort).normalized;
+				norDir = (mouseWorldPosition - startMousePosition).normalized;
 
 				throwDir.x = norDir.x;
 				throwDir.y = norDir.y;
@@ -178,7 +173,7 @@ public class D2D_DragToShoot : Singleton<D2D_DragToShoot>
 				{
 					// Otherwise speed grows with drag length, since the unnormalised offset is
 					// used.
-					body.velocity = (plus - thaPort) * Power;
+					body.velocity = (mouseWorldPosition - startMousePosition) * Power;
 				}
 			}
 		}

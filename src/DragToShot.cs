@@ -78,13 +78,11 @@ public class DragToShot : Singleton<DragToShot>
                 powerObejct.gameObject.SetActive(down);
                 if ((Camera.main != null)&& (down == true))
                 {
-                    Vector3 mouseWorldPosition = Input.mousePosition;
-                    Vector3 startPosition = startMousePosition;
-                    Vector3 mouseWorldPosition2 = Camera.main.ScreenToWorldPoint(mouseWorldPosition);
+                    Vector3 mouseWorldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     // Fill grows past 3 world units of drag. Distance 13 with scaleTime 5 gives
                     // (13-3)*0.01*5 = 0.5.
-                    scale = (Vector3.Distance(mouseWorldPosition2, startPosition) -3) * 0.01f * scaleTime;
-                    float angle = D2D_Helper.Atan2((mouseWorldPosition2 - startPosition).GetPosition2D()) * Mathf.Rad2Deg;
+                    scale = (Vector3.Distance(mouseWorldPosition, startMousePosition) -3) * 0.01f * scaleTime;
+                    float angle = D2D_Helper.Atan2(mouseWorldPosition - startMousePosition) * Mathf.Rad2Deg;
                     // The start point is pushed 43 units along z before projecting. It is then
                     // mapped into the UI camera's world with z flattened so the gauge lies on the
                     // UI plane.
@@ -105,22 +103,19 @@ public class DragToShot : Singleton<DragToShot>
 	{
         if ((MainCamera != null) && (Bullet != null))
         {
-            Vector3 mouseWorldPosition = Input.mousePosition;
-            Vector3 startPosition = startMousePosition;
-
-            Vector3 mouseWorldPosition2 = MainCamera.ScreenToWorldPoint(mouseWorldPosition);
-            Vector3 direction = mouseWorldPosition2 - startPosition;
+            Vector3 mouseWorldPosition = MainCamera.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 direction = mouseWorldPosition - startMousePosition;
 
             // Angle in degrees plus AngleOffset plus a random spread of ±AngleRandomness/2.
-            float angle = D2D_Helper.Atan2(direction.GetPosition2D()) * -Mathf.Rad2Deg + AngleOffset + Random.Range(-0.5f, 0.5f) * AngleRandomness;
-            GameObject Packet = Instantiate(Bullet, startPosition, Quaternion.Euler(0, 0, angle)) as GameObject;
+            float angle = D2D_Helper.Atan2(direction) * -Mathf.Rad2Deg + AngleOffset + Random.Range(-0.5f, 0.5f) * AngleRandomness;
+            GameObject clone = Instantiate(Bullet, startMousePosition, Quaternion.Euler(0, 0, angle)) as GameObject;
             // The lookup is for a 3D Rigidbody. Without one, the bullet is spawned with no
             // velocity set.
-            Rigidbody rigidbody = Packet.GetComponent<Rigidbody>();
+            Rigidbody rigidbody = clone.GetComponent<Rigidbody>();
 
             if (rigidbody != null)
             {
-                norDir = (mouseWorldPosition2 - startPosition).normalized;
+                norDir = (mouseWorldPosition - startMousePosition).normalized;
                 throwDir.x = norDir.x;
                 throwDir.y = norDir.y;
                 rigidbody.velocity = new Vector3(throwDir.x, throwDir.y, 0) * Power;

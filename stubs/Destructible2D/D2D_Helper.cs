@@ -35,9 +35,4 @@ public static class D2D_Helper
 	{
 		Object.Destroy(o);
 	}
-
-	public static Vector2 GetPosition2D(this Vector3 v)
-	{
-		return new Vector2(v.x, v.y);
-	}
 }
