@@ -22,8 +22,6 @@ public class BookControl : MonoBehaviour
                 {
                     if (collision.relativeVelocity.magnitude >= RelativeVelocityRequired)
                     {
-                        var point = collision.contacts[0];
-
                         Singleton<PSManager>.Instance.showGetPS (collision.transform.position);
                     }
                 }
@@ -62,7 +60,7 @@ public class BookControl : MonoBehaviour
                 {
                     var point = collision.contacts[0];
 
-                    GameObject obj = (GameObject) Instantiate(Spawn, point.point, transform.rotation); // Spawn the new prefab
+                    Instantiate(Spawn, point.point, transform.rotation); // Spawn the new prefab
                 }
             }
         }

@@ -209,8 +209,8 @@ public class GameManager:Singleton<GameManager>
 
 		if(dst.rigidbody)
 		{
-			dst.rigidbody.velocity=new Vector3((float)(UnityEngine.Random.Range(2,15)),(float)(UnityEngine.Random.Range(5,10)),0);
-			dst.rigidbody.AddTorque(new Vector3(0,0,(float)(UnityEngine.Random.Range(40,60))));
+			dst.rigidbody.velocity=new Vector3(UnityEngine.Random.Range(2,15),UnityEngine.Random.Range(5,10),0);
+			dst.rigidbody.AddTorque(new Vector3(0,0,UnityEngine.Random.Range(40,60)));
 
 		}
 
@@ -219,7 +219,7 @@ public class GameManager:Singleton<GameManager>
 			Transform curSrc=src.Find(child.name);
 			if(curSrc)
 			{
-				CopytransformsRecurse(curSrc,(child.gameObject));
+				CopytransformsRecurse(curSrc,child.gameObject);
 			}
 		}
 
