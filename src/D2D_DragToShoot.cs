@@ -31,7 +31,7 @@ public class D2D_DragToShoot : Singleton<D2D_DragToShoot>
 
 	private Vector3 startMousePosition;
 
-	private Vector2 throwDir = new Vector2(0, 0);
+	private Vector2 throwDir = Vector2.zero;
 
 	/// <summary>The point from which the bullet will be fired.</summary>
 	public Transform throwPoint;

@@ -14,7 +14,7 @@ public class DragToShot : Singleton<DragToShot>
     private bool down = false;
 	private Vector3 startMousePosition;
     public Transform throwPoint;
-    private Vector2 throwDir = new Vector2(0, 0);
+    private Vector2 throwDir = Vector2.zero;
     public UISprite powerFrameSprite;
     public UISprite powerSprite;
     public Transform powerObejct;

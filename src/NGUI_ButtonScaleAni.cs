@@ -8,6 +8,6 @@ public class NGUI_ButtonScaleAni :MonoBehaviour{
 
 	public void buttonRelease()
 	{
-		transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+		transform.localScale=Vector3.one;
 	}
 }

@@ -19,8 +19,8 @@ public class borkenPlat : PlatControl
 		if(isClosing)
 		{
 			borkenDoorStatus=DoorStatus.close;
-			boards[0].localRotation=Quaternion.Euler(0,0,0);
-			boards[1].localRotation=Quaternion.Euler(0,0,0);
+			boards[0].localRotation=Quaternion.identity;
+			boards[1].localRotation=Quaternion.identity;
 		}
 
 		MoveMethod();

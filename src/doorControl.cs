@@ -75,7 +75,7 @@ public class doorControl :MonoBehaviour
 			{
 				for(int i=0;i<doorItems.Length;i++)
 				{
-					doorItems[i].localScale=new Vector3(1,1,1);
+					doorItems[i].localScale=Vector3.one;
 				}
 				isClosing=false;
 				
